@@ -1,0 +1,272 @@
+using Velnetia.Lottery.Module;
+using Velnetia.Suit.DbCommon;
+using Velnetia.Suit.Entity;
+using Velnetia.Suit.Utilities.Exceptions;
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Reflection;
+using System.Text;
+namespace Velnetia.Suit.DataAccess
+{
+    public class UserDal : DataAccessBase
+    {
+		#region SQL语容
+		protected const string sql_GetUserByUserName = "select * from tb_user where UserName=@UserName";
+		protected const string sql_InsertFields = "UserID,UserType,ExternalUserCode ,AccountName,UserName,RealUserName,Password,HeadImage,Province,City,Sex,Birthday,QQ,MSN,Email,Phone,Introduction,IDCardType,IDCardNumber,RegisterTime,Grade,GradeName,Integral,CreateTime,Remark,UserState";
+		protected const string sql_UpdateFields="UserID,QQ,Email,RegisterTime,AppServer,LatestLoginIP,LatestLoginTime,ServiceExpiration,ServiceState,SessionID,SessionCode,UpdateTime,UserType,UserState";
+		#endregion
+
+		public Velnetia.Lottery.Module.User LoginDlClientUser(Velnetia.Lottery.Module.User user)
+		{
+			Velnetia.Lottery.Module.User dbUser = this.GetUserByUserName(user.UserName);
+			if (dbUser == null)
+			{
+				throw this.CreateException(GJExceptionType.NameError, string.Format("{0}不存在", user.UserName));
+			}
+			if (dbUser.Password == user.Password)
+			{
+				if (dbUser.UserState == UserState.Lock)
+				{
+					throw this.CreateException(GJExceptionType.Error, string.Format("{0} 已被锁住", user.UserName));
+				}
+				return dbUser;
+			}
+			throw this.CreateException(GJExceptionType.NameError, string.Format("登录失败，用户名(密码)不正确 {0} ", user.UserName));
+		}
+
+		public virtual Velnetia.Lottery.Module.User GetUserByUserName(string userName)
+		{
+			string sql = UserDal.sql_GetUserByUserName;
+			Velnetia.Lottery.Module.User result;
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				List<DbParameter> parameterList = new List<DbParameter>();
+				parameterList.Add(dbFactory.CreateDbParameter("UserName", userName));
+				result = dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
+			}
+			return result;
+		}
+		public virtual Velnetia.Lottery.Module.User GetUserByEmail(string email)
+		{
+			string sql = "select * from tb_user where Email=@Email";
+			Velnetia.Lottery.Module.User result;
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				List<DbParameter> parameterList = new List<DbParameter>();
+				parameterList.Add(dbFactory.CreateDbParameter("Email", email));
+				result = dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
+			}
+			return result;
+		}
+		public virtual Velnetia.Lottery.Module.User GetUserByQQ(string qq)
+		{
+			string sql = "select * from tb_user where QQ=@QQ";
+			Velnetia.Lottery.Module.User result;
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				List<DbParameter> parameterList = new List<DbParameter>();
+				parameterList.Add(dbFactory.CreateDbParameter("QQ", qq));
+				result = dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
+			}
+			return result;
+		}
+
+	    public int UpdateUser(Velnetia.Lottery.Module.User user)
+	    {
+            string TableName = "VALSAVEL.Lottery.Module.User";
+            List<DbParameter> parameterList = new List<DbParameter>();
+            using (DbFactory dbFactory = this.CreateDbFactory(null))
+            {
+                SqlJoin sqlJoin = new SqlJoin(dbFactory);
+                string sql = sqlJoin.CreateUpdateSql(user, parameterList, UserDal.sql_UpdateFields, TableName, "UserID");
+                int result = dbFactory.ExecuteNonQuery(sql, parameterList.ToArray());
+                return result;
+            }
+	    }
+		public void ResetPasswordByAdmin(Velnetia.Lottery.Module.User user, string adminpwd, string adminname)
+		{
+			Velnetia.Lottery.Module.User admin = this.GetUserByUserName(adminname);
+			if (admin == null)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "管理员不存在");
+			}
+
+			if (admin.UserName != "admin" && admin.ProxyLevelID != -1)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "必须是管理员才能执行相应操作，只有平台才能执行相应操作");
+			}
+
+
+			if (user.UserName.ToLower() == "admin" && admin.UserID != 1)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "只有主管理员才能执行相应操作");
+			}
+
+			byte[] bytes = Convert.FromBase64String(adminpwd);
+			adminpwd = Encoding.UTF8.GetString(bytes);
+
+			bytes = Convert.FromBase64String(user.Password);
+			user.Password = Encoding.UTF8.GetString(bytes);
+
+			if (adminpwd != admin.Password)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "管理员密码不正确");
+			}
+
+			if (string.IsNullOrEmpty(user.UserName))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "用户名不可为空");
+			}
+
+			if (string.IsNullOrEmpty(user.Password))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "密码不可为空");
+			}
+			Velnetia.Lottery.Module.User oldMessage = this.GetUserByUserName(user.UserName);
+			if (oldMessage == null)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "用户名不存在," + user.UserName);
+			}
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				List<DbParameter> parameterList = new List<DbParameter>();
+				parameterList.Add(dbFactory.CreateDbParameter("Password", user.Password));
+				parameterList.Add(dbFactory.CreateDbParameter("UserName", user.UserName));
+				this.ExecuteNonQuery("update tb_user set Password=@Password where UserName=@UserName", parameterList.ToArray());
+			}
+		}
+
+		public void ChangePwd(Velnetia.Lottery.Module.User user, string oldpwd)
+		{
+			byte[] bytes = Convert.FromBase64String(user.Password);
+			user.Password = Encoding.UTF8.GetString(bytes);
+
+			bytes = Convert.FromBase64String(oldpwd);
+			oldpwd = Encoding.UTF8.GetString(bytes);
+
+			if (string.IsNullOrEmpty(user.UserName))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "用户名不可为空");
+			}
+
+			if (string.IsNullOrEmpty(user.Password))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "密码不可为空");
+			}
+
+			if (string.IsNullOrEmpty(oldpwd))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "原密码不可为空");
+			}
+
+			Velnetia.Lottery.Module.User oldMessage = this.GetUserByUserName(user.UserName);
+			if (oldMessage == null)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "用户名不存在," + user.UserName);
+			}
+
+			if (oldMessage.Password != oldpwd)
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "原密码不正确");
+			}
+
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				List<DbParameter> parameterList = new List<DbParameter>();
+				parameterList.Add(dbFactory.CreateDbParameter("Password", user.Password));
+				parameterList.Add(dbFactory.CreateDbParameter("UserName", user.UserName));
+				this.ExecuteNonQuery("update tb_user set Password=@Password where UserName=@UserName", parameterList.ToArray());
+			}
+		}
+		public virtual Velnetia.Lottery.Module.User Register(Velnetia.Lottery.Module.User user)
+		{
+			user.UserID = 0;
+			if (string.IsNullOrEmpty(user.UserName))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "用户名不可为空");
+			}
+
+			if (string.IsNullOrEmpty(user.Password))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "密码不可为空");
+			}
+
+			if (string.IsNullOrEmpty(user.Email))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "Email不可为空");
+			}
+
+			if (string.IsNullOrEmpty(user.QQ))
+			{
+				throw this.CreateException(GJExceptionType.CommonError, "QQ不可为空");
+			}
+
+			Velnetia.Lottery.Module.User oldMessage = this.GetUserByUserName(user.UserName);
+			if (oldMessage != null)
+			{
+				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("用户名{0}已经存在", user.UserName));
+			}
+
+			oldMessage = this.GetUserByQQ(user.QQ);
+			if (oldMessage != null)
+			{
+				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("{0}已经注册过了，请重新填写", user.QQ));
+			}
+			byte[] bytes = Convert.FromBase64String(user.Password);
+			user.Password = Encoding.UTF8.GetString(bytes);
+
+			string TableName = "VALSAVEL.Lottery.Module.User";
+			List<DbParameter> parameterList = new List<DbParameter>();
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				SqlJoin sqlJoin = new SqlJoin(dbFactory);
+				Sequence seq = SequenceDal.GetSequence(TableName, dbFactory, 1);
+				user.UserID = seq.Value;
+				user.CreateTime = DateTime.Now;
+				user.RegisterTime = DateTime.Now;
+				string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableName);
+				if (dbFactory.ExecuteNonQuery(sql, parameterList.ToArray()) == 1)
+				{
+					return user;
+				}
+			}
+			return null;
+		}
+		public virtual int InsertUser(int userid, Velnetia.Lottery.Module.User user)
+		{
+			if (string.IsNullOrEmpty(user.UserState))
+			{
+				user.UserState = UserState.Normal;
+			}
+
+			Velnetia.Lottery.Module.User oldMessage = this.GetUserByUserName(user.UserName);
+			if (oldMessage != null)
+			{
+				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("用户名已经存在{0}", user.UserName));
+			}
+			string TableName = "VALSAVEL.Lottery.Module.User";
+			List<DbParameter> parameterList = new List<DbParameter>();
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
+			{
+				SqlJoin sqlJoin = new SqlJoin(dbFactory);
+				Sequence seq = SequenceDal.GetSequence(TableName, dbFactory, 1);
+				user.UserID = seq.Value;
+				user.CreateTime = DateTime.Now;
+				try
+				{
+					string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableName);
+					if (dbFactory.ExecuteNonQuery(sql, parameterList.ToArray()) == 1)
+					{
+						return user.UserID;
+					}
+				}
+				catch (Exception ex)
+				{
+					throw ex;
+				}
+			}
+			return 0;
+		}
+	}
+}
