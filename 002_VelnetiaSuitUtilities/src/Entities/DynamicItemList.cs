@@ -303,9 +303,9 @@ namespace Velnetia.Suit.Utilities.Entities
             //开始组装ListItem
             if (isDesc)
             {
-                // This walks backwards and inserts at index 0, so the new items end up in document
-                // order at the front of the list. Duplicate checking, however, sees the last
-                // occurrence first, so with isDesc the last duplicate is kept.
+                // This walks backwards, so the new items are added in reverse document order and
+                // duplicate checking sees the last occurrence first: with isDesc the last
+                // duplicate is kept.
                 for (int i = xmlElement.ChildNodes.Count - 1; i > -1; i--)
                 {
                     // Element names are compared case-insensitively, so "Item" and "item" both
@@ -315,7 +315,7 @@ namespace Velnetia.Suit.Utilities.Entities
                         var item = GetChildItemFromNode(xmlElement.ChildNodes[i], itemName);
                         if (item != null)
                         {
-                            Items.Insert(0, item);
+                            Items.Add(item);
                         }
                     }
                 }
@@ -368,9 +368,9 @@ namespace Velnetia.Suit.Utilities.Entities
 
             string[] pathArray = DataItemPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 
-            // "</root>" is a placeholder that the serialized items replace once the wrapper
-            // elements are built.
-            string nodeText = "</root>";
+            // "<items/>" is a placeholder that the serialized items replace once the wrapper
+            // elements are built; no wrapper's tag can match it.
+            string nodeText = "<items/>";
             // The last path segment is skipped because it is the item element name, not a wrapper.
             // Example: for "a/b/item" with Name "root" this builds
             // <root><a><b>items</b></a></root>.
@@ -379,9 +379,7 @@ namespace Velnetia.Suit.Utilities.Entities
                 nodeText = string.Format(template, pathArray[i], nodeText);
             }
             nodeText = string.Format(template, Name, nodeText);
-            // Every "</root>" in the text is replaced, including one that appears inside an item
-            // value.
-            nodeText = nodeText.Replace("</root>", sb.ToString());
+            nodeText = nodeText.Replace("<items/>", sb.ToString());
             return XmlElementHelper.GetXmlElement(nodeText);
         }
 

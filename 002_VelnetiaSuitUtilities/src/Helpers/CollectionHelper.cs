@@ -85,9 +85,7 @@ namespace Velnetia.Suit.Utilities.Helpers
                     //否则，则在新列表中查找对应位置插入
                     else
                     {
-                        // The index is a short, so once the new list has more than 32767 items the
-                        // counter overflows and the loop never ends.
-                        for (short k = 0; k < newlist.Count; k++)
+                        for (int k = 0; k < newlist.Count; k++)
                         {
                             // This inserts before the first larger element, so equal items keep
                             // their input order; the sort is stable. Example: 3,1,2 gives 1,2,3.
@@ -130,7 +128,7 @@ namespace Velnetia.Suit.Utilities.Helpers
                     else
                     {
                         bool inserted = false;
-                        for (short k = 0; k < newlist.Count; k++)
+                        for (int k = 0; k < newlist.Count; k++)
                         {
                             // This inserts before the first smaller element, so equal items keep
                             // their input order.

@@ -27,7 +27,7 @@ namespace Velnetia.Suit.Utilities.Helpers
 					{
 						// Names are compared without case and the first one found wins; attributes
 						// take precedence over child nodes.
-						if (!CollectionHelper.ContainsKeyIgnoreCase<string, string>(dicValues, tempName))
+						if (!CollectionHelper.ContainsKeyIgnoreCase(dicValues, tempName))
 						{
 							dicValues.Add(tempName, childAttribute.Value);
 						}
@@ -40,7 +40,7 @@ namespace Velnetia.Suit.Utilities.Helpers
 						string tempName = node.Name;
 						if (!string.IsNullOrEmpty(tempName))
 						{
-							if (!CollectionHelper.ContainsKeyIgnoreCase<string, string>(dicValues, tempName))
+							if (!CollectionHelper.ContainsKeyIgnoreCase(dicValues, tempName))
 							{
 								// Only nodes whose inner text equals their inner XML are kept,
 								// which excludes children that hold markup.
