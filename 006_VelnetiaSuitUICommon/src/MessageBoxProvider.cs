@@ -67,9 +67,9 @@ namespace Velnetia.Suit.UICommon
             {
                 var msgbox = new MessageBoxEx(text, title, boxButton, messageBoxIcon, buttonText, closeResult);
                 msgbox.Icon = Icon;
-                // Only used when there is no owner; with an owner the explicit Location below
-                // places it.
-                msgbox.StartPosition = FormStartPosition.CenterScreen;
+                // Centred on the screen when there is no owner; with an owner the explicit
+                // Location below places it.
+                msgbox.StartPosition = owner == null ? FormStartPosition.CenterScreen : FormStartPosition.Manual;
                 if (messageBoxIcon == MessBoxIcons.Question)
                 {
                     if (owner == null)

@@ -1,0 +1,9 @@
+namespace Velnetia.Suit.Controls
+{
+    /// <summary>
+    /// A control that a controller creates.
+    /// </summary>
+    public interface IGJControl
+    {
+    }
+}
