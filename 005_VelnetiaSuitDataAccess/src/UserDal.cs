@@ -74,7 +74,7 @@ namespace Velnetia.Suit.DataAccess
 
 	    public int UpdateUser(Velnetia.Lottery.Module.User user)
 	    {
-            string TableName = "VALSAVEL.Lottery.Module.User";
+            string TableName = TableNames.Tb_User;
             List<DbParameter> parameterList = new List<DbParameter>();
             using (DbFactory dbFactory = this.CreateDbFactory(null))
             {
@@ -216,7 +216,7 @@ namespace Velnetia.Suit.DataAccess
 			byte[] bytes = Convert.FromBase64String(user.Password);
 			user.Password = Encoding.UTF8.GetString(bytes);
 
-			string TableName = "VALSAVEL.Lottery.Module.User";
+			string TableName = TableNames.Tb_User;
 			List<DbParameter> parameterList = new List<DbParameter>();
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
@@ -245,7 +245,7 @@ namespace Velnetia.Suit.DataAccess
 			{
 				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("用户名已经存在{0}", user.UserName));
 			}
-			string TableName = "VALSAVEL.Lottery.Module.User";
+			string TableName = TableNames.Tb_User;
 			List<DbParameter> parameterList = new List<DbParameter>();
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{

@@ -53,7 +53,7 @@ namespace Velnetia.Suit.DataAccess
 					userSetting.SettingKey = settingKey;
 					userSetting.ProductCode = lotterytypeid;
 					userSetting.UserID = userid;
-					sql = sqlJoin.CreateUpdateSql(userSetting, parameterList, "UserID,SettingGroup,SettingKey,SettingValue,ProductCode,UpdateTime,Remark", "VALSAVEL.Suit.Entity.UserSetting", "SettingID");
+					sql = sqlJoin.CreateUpdateSql(userSetting, parameterList, "UserID,SettingGroup,SettingKey,SettingValue,ProductCode,UpdateTime,Remark", TableNames.Tb_Setting, "SettingID");
 				}
 				else
 				{
@@ -64,9 +64,9 @@ namespace Velnetia.Suit.DataAccess
 					userSetting.ProductCode = lotterytypeid;
 					userSetting.UserID = userid;
 					userSetting.CreateTime = new DateTime?(DateTime.Now);
-					Sequence seq = SequenceDal.GetSequence("VALSAVEL.Suit.Entity.UserSetting", dbFactory, 1);
+					Sequence seq = SequenceDal.GetSequence(TableNames.Tb_Setting, dbFactory, 1);
 					userSetting.SettingID = seq.Value;
-					sql = sqlJoin.CreateInsertSql(userSetting, parameterList, "SettingID,UserID,SettingGroup,SettingKey,SettingValue,ProductCode,CreateTime,Remark", "VALSAVEL.Suit.Entity.UserSetting");
+					sql = sqlJoin.CreateInsertSql(userSetting, parameterList, "SettingID,UserID,SettingGroup,SettingKey,SettingValue,ProductCode,CreateTime,Remark", TableNames.Tb_Setting);
 				}
 				int r = dbFactory.ExecuteNonQuery(sql, parameterList.ToArray());
 				if (r > 0)

@@ -102,7 +102,17 @@ namespace Velnetia.Suit.Utilities.Exceptions
 
         /// </summary>
 
-        Get
+        Get,
+
+
+
+        /// <summary>
+
+        /// 数据已存在或不存在
+
+        /// </summary>
+
+        ExistsDim
 
     }
 

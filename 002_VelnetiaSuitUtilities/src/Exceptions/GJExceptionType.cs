@@ -142,7 +142,47 @@ namespace Velnetia.Suit.Utilities.Exceptions
 
         /// </summary>
 
-        ResultCode_OtherLogin = -106
+        ResultCode_OtherLogin = -106,
+
+
+
+        /// <summary>
+
+        /// 用户名或密码错误
+
+        /// </summary>
+
+        NameError = -107,
+
+
+
+        /// <summary>
+
+        /// 错误（例如用户已被锁住）
+
+        /// </summary>
+
+        Error = -108,
+
+
+
+        /// <summary>
+
+        /// 一般错误
+
+        /// </summary>
+
+        CommonError = -109,
+
+
+
+        /// <summary>
+
+        /// 数据已存在
+
+        /// </summary>
+
+        ExistsDimError = -110
 
     }
 
