@@ -94,3 +94,37 @@ create table tb_operatelog (
     CreateTime datetime,
     Remark varchar(500)
 );
+
+create table tb_WatermarkCategory (
+    ID int not null primary key
+);
+
+create table tb_WatermarkColor (
+    ID int not null primary key
+);
+
+create table tb_WatermarkTemplate (
+    ID int not null primary key,
+    Color int,
+    BaseTemplateId int
+);
+
+create table tb_WatermarkTemplateItem (
+    ID int not null primary key,
+    TemplateID int,
+    BaseItemID int,
+    Content varchar(2000)
+);
+
+create table tb_WatermarkRef (
+    refid int not null primary key,
+    name varchar(100),
+    userid int,
+    displayindex int,
+    categoryid int,
+    templateid int,
+    visible bit,
+    activityimgitem int,
+    activitytextitem int,
+    activityposition int
+);

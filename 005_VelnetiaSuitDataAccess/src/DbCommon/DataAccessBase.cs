@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Velnetia.Suit.Utilities.Exceptions;
@@ -46,6 +47,28 @@ namespace Velnetia.Suit.DbCommon
             {
                 return dbFactory.Query(sql, parameters);
             }
+        }
+
+        /// <summary>
+        /// 执行Fac中指定键的语句，将每一行按列名映射为T
+        /// </summary>
+        /// <param name="startRow">从第几行开始，1为第一行</param>
+        /// <param name="connectionName">连接名称，null为默认连接</param>
+        /// <param name="parameters">语句的参数，可为null</param>
+        /// <param name="key">Fac中语句的键</param>
+        /// <param name="remark">说明，不影响结果</param>
+        protected List<T> GetList<T>(int startRow, string connectionName, DbParameter[] parameters, string key, string remark) where T : new()
+        {
+            List<T> list = new List<T>();
+            using (DbFactory dbFactory = CreateDbFactory(connectionName))
+            {
+                DataTable table = dbFactory.Query(Fac.GetSqlStr(key), parameters).Tables[0];
+                for (int i = startRow - 1; i < table.Rows.Count; i++)
+                {
+                    list.Add(DbFactory.ToEntity<T>(table.Rows[i]));
+                }
+            }
+            return list;
         }
 
         protected static int GetIntValue(DataRow row, string column)
