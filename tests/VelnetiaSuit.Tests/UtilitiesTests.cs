@@ -173,6 +173,11 @@ namespace VelnetiaSuit.Tests
             var written = list.CreateXmlElement();
             Assert.Equal("<root><list><item id=\"1\" name=\"a\" /><item id=\"2\" name=\"b\" /><item id=\"3\" extra=\"x\" /></list></root>", written.OuterXml);
             Assert.Equal(3, new DynamicItemList(written, "list/item").Count);
+
+            var quoted = new DynamicItemList(XmlElementHelper.GetXmlElement("<data><rows><item id=\"1\" name=\"A &amp; B\" /><item id=\"2\" note=\"say &quot;hi&quot;\" /></rows></data>"), "rows/item");
+            var reread = new DynamicItemList(quoted.CreateXmlElement(), "rows/item");
+            Assert.Equal(new[] { "A & B", "" }, reread.Select(i => i.GetStringValue("name")).ToArray());
+            Assert.Equal(new[] { "", "say \"hi\"" }, reread.Select(i => i.GetStringValue("note")).ToArray());
         }
 
         [Fact]

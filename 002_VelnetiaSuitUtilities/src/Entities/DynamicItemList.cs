@@ -356,12 +356,11 @@ namespace Velnetia.Suit.Utilities.Entities
             StringBuilder sb = new StringBuilder();
             foreach (DynamicItem item in Items)
             {
-                // Attribute values are appended as raw text with no escaping, so a quote or '<'
-                // inside a value reaches the parser unchanged.
+                // Attribute values are escaped, so a quote, '&' or '<' inside a value stays text.
                 sb.Append("<").Append(item.Name);
                 foreach (string p in item.Properties)
                 {
-                    sb.Append(" ").Append(p).Append("=\"").Append(item.GetStringValue(p)).Append("\"");
+                    sb.Append(" ").Append(p).Append("=\"").Append(System.Security.SecurityElement.Escape(item.GetStringValue(p))).Append("\"");
                 }
                 sb.Append(" />");
             }
