@@ -80,7 +80,7 @@ namespace Velnetia.Suit.Utilities
 			try
 			{
 				string dictoryPath = Path.GetDirectoryName(filePath);
-				if (!Directory.Exists(dictoryPath))
+				if (!string.IsNullOrEmpty(dictoryPath) && !Directory.Exists(dictoryPath))
 				{
 					//创建上级文件，缓存的目录
 					Directory.CreateDirectory(dictoryPath);
@@ -142,16 +142,16 @@ namespace Velnetia.Suit.Utilities
 				XmlSerializer xmlObj = new XmlSerializer(typeof(T));
 				try
 				{
-					// The file is first read with the system default encoding and, if that fails,
-					// read again as UTF-8.
-					using (StreamReader sr = new StreamReader(filePath, Encoding.Default))
+					// The file is first read as strict UTF-8 and, if that fails, read again with the
+					// system default encoding.
+					using (StreamReader sr = new StreamReader(filePath, new UTF8Encoding(false, true)))
 					{
 						t = (T)xmlObj.Deserialize(sr);
 					}
 				}
 				catch
 				{
-					using (StreamReader sr = new StreamReader(filePath, Encoding.UTF8))
+					using (StreamReader sr = new StreamReader(filePath, Encoding.Default))
 					{
 						t = (T)xmlObj.Deserialize(sr);
 					}

@@ -137,11 +137,12 @@ namespace VelnetiaSuit.Tests
         [Fact]
         public void CollectionHelper_AggregatesAndRefusesMissingOrInvalidInput()
         {
-            Assert.Equal(2d, CollectionHelper.Average(new ArrayList { "2", "x", "4" }));
+            Assert.Equal(3d, CollectionHelper.Average(new ArrayList { "2", "x", "4" }));
             Assert.Equal(4d, CollectionHelper.Max(new ArrayList { "2", "x", "4" }));
             Assert.Equal(2d, CollectionHelper.Min(new ArrayList { "2", "x", "4" }));
             Assert.Equal(7d, CollectionHelper.Max(new ArrayList { "7" }, true));
             Assert.Equal(0d, CollectionHelper.Min(null, true));
+            Assert.Equal(new[] { 0d, 0d, 0d }, new[] { CollectionHelper.Average(new ArrayList(), true), CollectionHelper.Max(new ArrayList(), true), CollectionHelper.Min(new ArrayList(), true) });
             var missing = Assert.Throws<GJException>(() => CollectionHelper.Average(new ArrayList { "1" }));
             Assert.Equal(GJExceptionType.ResultCode_MissingParameter, missing.ExceptionType);
             Assert.Equal(GJExceptionType.ResultCode_MissingParameter, Assert.Throws<GJException>(() => CollectionHelper.Min(null)).ExceptionType);
@@ -205,6 +206,10 @@ namespace VelnetiaSuit.Tests
             Assert.Equal(File.ReadAllText(path), saved);
             Assert.Equal(element.OuterXml, FileHelper.LoadXmlElementFromCacheString(saved).OuterXml);
             Assert.False(FileHelper.SaveXmlElementFileToCache(null, path));
+            string bareName = "velnetia-" + Guid.NewGuid().ToString("N") + ".dat";
+            Assert.True(FileHelper.SaveXmlElementFileToCache(element, bareName));
+            Assert.Equal(element.OuterXml, FileHelper.LoadXmlElementFromCacheFile(bareName).OuterXml);
+            Assert.True(FileHelper.DeleteFile(bareName));
             Assert.True(FileHelper.DeleteFile(path));
             Assert.False(FileHelper.DeleteFile(path));
             Assert.Null(FileHelper.LoadXmlElementFromCacheFile(path));
@@ -215,9 +220,9 @@ namespace VelnetiaSuit.Tests
         [Fact]
         public void SerializerHelper_RoundTripsTextFilesAndBinary()
         {
-            var detail = new ProductGaoYongDetail { code = "c1", tp = 2 };
+            var detail = new ProductGaoYongDetail { code = "编码1", tp = 2 };
             string xml = SerializerHelper.Serialize<ProductGaoYongDetail>(detail);
-            Assert.Equal("c1", SerializerHelper.Deserialize<ProductGaoYongDetail>(xml).code);
+            Assert.Equal("编码1", SerializerHelper.Deserialize<ProductGaoYongDetail>(xml).code);
             string text;
             Assert.True(SerializerHelper.Serialize(detail, out text));
             Assert.False(SerializerHelper.Serialize(null, out text));
@@ -225,7 +230,11 @@ namespace VelnetiaSuit.Tests
             Assert.Null(SerializerHelper.Deserialize<ProductGaoYongDetail>("<x"));
             string path = TempPath("detail.xml");
             Assert.True(SerializerHelper.SerializeToFile(detail, path));
-            Assert.Equal(2, SerializerHelper.DeserializeFromFile<ProductGaoYongDetail>(path).tp);
+            Assert.Equal("编码1", SerializerHelper.DeserializeFromFile<ProductGaoYongDetail>(path).code);
+            string bareName = "velnetia-" + Guid.NewGuid().ToString("N") + ".xml";
+            Assert.True(SerializerHelper.SerializeToFile(detail, bareName));
+            Assert.Equal(2, SerializerHelper.DeserializeFromFile<ProductGaoYongDetail>(bareName).tp);
+            File.Delete(bareName);
             Assert.Null(SerializerHelper.DeserializeFromFile<ProductGaoYongDetail>(path + ".missing"));
             Assert.False(SerializerHelper.SerializeToFile(detail, ""));
             var bytes = Convert.FromBase64String(SerializerHelper.BinarySerialize(new List<int> { 4 }));

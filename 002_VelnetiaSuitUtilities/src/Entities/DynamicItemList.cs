@@ -270,12 +270,12 @@ namespace Velnetia.Suit.Utilities.Entities
             string keyValue;
             if (PrimaryKeys.Count > 0)
             {
-                // The key is the plain concatenation of the key values with no separator, so the
-                // pairs ("ab","c") and ("a","bc") both give "abc" and count as duplicates.
+                // The key joins the key values with \u0001, which no XML value can hold, so the
+                // pairs ("ab","c") and ("a","bc") stay distinct.
                 keyValue = string.Empty;
                 foreach (var key in PrimaryKeys)
                 {
-                    keyValue += item.GetStringValue(key);
+                    keyValue += item.GetStringValue(key) + "\u0001";
                 }
                 // A repeated key returns null and the caller skips it, so the first occurrence in
                 // reading order wins. This holds across several Append calls, because

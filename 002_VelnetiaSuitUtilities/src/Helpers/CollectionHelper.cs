@@ -178,13 +178,13 @@ namespace Velnetia.Suit.Utilities.Helpers
         /// </summary>
         public static double Average(IList list, bool ignoreMissingParameter = false)
         {
-            // Fewer than two entries counts as missing input unless ignoreMissingParameter is set.
-            // An empty list with the flag set throws ArgumentOutOfRangeException at list[0].
+            // Fewer than two entries counts as missing input unless ignoreMissingParameter is set;
+            // with the flag, a null or empty list gives 0.
             if (list == null || list.Count < 2)
             {
                 if (ignoreMissingParameter)
                 {
-                    if (list == null)
+                    if (list == null || list.Count == 0)
                     {
                         return 0;
                     }
@@ -198,17 +198,18 @@ namespace Velnetia.Suit.Utilities.Helpers
                 throw new GJException("hasNoParam", GJExceptionType.ResultCode_MissingParameter);
             }
             double result = 0;
+            int count = 0;
             for (int i = 0; i < list.Count; i++)
             {
                 double j = 0;
                 if (double.TryParse((list[i] ?? "").ToString(), out j))
                 {
                     result += j;
+                    count++;
                 }
             }
-            // Unparsable entries add 0 but are still counted in the divisor. Example: "2","x","4"
-            // gives 6/3 = 2, not 3.
-            return result / list.Count;
+            // Unparsable entries are skipped, as in Max and Min. Example: "2","x","4" gives 6/2 = 3.
+            return result / Math.Max(count, 1);
         }
 
         /// <summary>
@@ -220,7 +221,7 @@ namespace Velnetia.Suit.Utilities.Helpers
             {
                 if (ignoreMissingParameter)
                 {
-                    if (list == null)
+                    if (list == null || list.Count == 0)
                     {
                         return 0;
                     }
@@ -265,7 +266,7 @@ namespace Velnetia.Suit.Utilities.Helpers
             {
                 if (ignoreMissingParameter)
                 {
-                    if (list == null)
+                    if (list == null || list.Count == 0)
                     {
                         return 0;
                     }

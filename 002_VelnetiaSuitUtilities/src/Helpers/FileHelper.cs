@@ -29,7 +29,7 @@ namespace Velnetia.Suit.Utilities.Helpers
 			try
 			{
 				string dictoryPath = Path.GetDirectoryName(filePath);
-				if (!Directory.Exists(dictoryPath))
+				if (!string.IsNullOrEmpty(dictoryPath) && !Directory.Exists(dictoryPath))
 				{
 					//创建上级文件，缓存的目录
 					Directory.CreateDirectory(dictoryPath);

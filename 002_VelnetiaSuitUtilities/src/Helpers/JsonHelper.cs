@@ -87,10 +87,10 @@ namespace Velnetia.Suit.Utilities.Helpers
 			value = null;
 			try
 			{
-				// A non-array root or invalid JSON both land in the catch and return false with
-				// value null.
+				// A non-array root or invalid JSON both land in the catch, and empty text or a null
+				// literal gives null; each returns false with value null.
 				value = (JArray)JsonConvert.DeserializeObject(jsonData);
-				return true;
+				return value != null;
 			}
 			catch { }
 			return false;
@@ -108,10 +108,10 @@ namespace Velnetia.Suit.Utilities.Helpers
 			value = null;
 			try
 			{
-				// A non-object root or invalid JSON both land in the catch and return false with
-				// value null.
+				// A non-object root or invalid JSON both land in the catch, and empty text or a null
+				// literal gives null; each returns false with value null.
 				value = (JObject)JsonConvert.DeserializeObject(jsonData);
-				return true;
+				return value != null;
 			}
 			catch { }
 			return false;
