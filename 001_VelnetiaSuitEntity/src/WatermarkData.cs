@@ -9,6 +9,8 @@ namespace Velnetia.Suit.Entity
     {
         private readonly List<WatermarkRef> systemTemplates = new List<WatermarkRef>();
 
+        private readonly List<WatermarkRef> userTemplates = new List<WatermarkRef>();
+
         /// <summary>
         /// 系统提供的局部模版
         /// </summary>
@@ -17,6 +19,17 @@ namespace Velnetia.Suit.Entity
             get
             {
                 return systemTemplates;
+            }
+        }
+
+        /// <summary>
+        /// 用户自己的局部模版
+        /// </summary>
+        public List<WatermarkRef> UserTemplates
+        {
+            get
+            {
+                return userTemplates;
             }
         }
     }

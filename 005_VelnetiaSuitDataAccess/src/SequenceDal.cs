@@ -36,16 +36,9 @@ namespace Velnetia.Suit.DataAccess
             {
                 Sequence seq = null;
                 var lstpara = new List<DbParameter>();
-                try
-                {
-                    lstpara.Add(db.CreateDbParameter("@TableName", tabName));
-                    // A failed read is treated like a missing row.
-                    seq = db.SingleOrDefault<Sequence>(@"SELECT [Value] FROM [dbo].[Tb_Sequence] WHERE TableName=@TableName", lstpara.ToArray());
-                }
-                catch
-                {
-
-                }
+                lstpara.Add(db.CreateDbParameter("@TableName", tabName));
+                // A failed read throws, so a stored counter is never overwritten from the base of 1.
+                seq = db.SingleOrDefault<Sequence>(@"SELECT [Value] FROM [dbo].[Tb_Sequence] WHERE TableName=@TableName", lstpara.ToArray());
                 // When there is no row, the base is 1. With count 1, this returns 2 and inserts 2.
                 if (seq == null)
                 {

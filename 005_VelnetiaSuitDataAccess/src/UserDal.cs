@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
 namespace Velnetia.Suit.DataAccess
 {
@@ -17,6 +18,50 @@ namespace Velnetia.Suit.DataAccess
 		protected const string sql_UpdateFields="UserID,QQ,Email,RegisterTime,AppServer,LatestLoginIP,LatestLoginTime,ServiceExpiration,ServiceState,SessionID,SessionCode,UpdateTime,UserType,UserState";
 		#endregion
 
+		private const int PasswordIterations = 100000;
+
+		/// <summary>
+		/// 密码只存PBKDF2散列：16字节随机盐加32字节散列的Base64，null仍为null
+		/// </summary>
+		private static string HashPassword(string password)
+		{
+			if (password == null)
+			{
+				return null;
+			}
+			using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, 16, UserDal.PasswordIterations, HashAlgorithmName.SHA256))
+			{
+				byte[] stored = new byte[48];
+				Buffer.BlockCopy(pbkdf2.Salt, 0, stored, 0, 16);
+				Buffer.BlockCopy(pbkdf2.GetBytes(32), 0, stored, 16, 32);
+				return Convert.ToBase64String(stored);
+			}
+		}
+
+		/// <summary>
+		/// 密码是否与HashPassword存下的散列相符，逐字节比较全部散列
+		/// </summary>
+		private static bool CheckPassword(string password, string storedHash)
+		{
+			if (password == null || storedHash == null || storedHash.Length != 64)
+			{
+				return false;
+			}
+			byte[] stored = Convert.FromBase64String(storedHash);
+			byte[] salt = new byte[16];
+			Buffer.BlockCopy(stored, 0, salt, 0, 16);
+			using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt, UserDal.PasswordIterations, HashAlgorithmName.SHA256))
+			{
+				byte[] hash = pbkdf2.GetBytes(32);
+				int diff = 0;
+				for (int i = 0; i < 32; i++)
+				{
+					diff |= hash[i] ^ stored[16 + i];
+				}
+				return diff == 0;
+			}
+		}
+
 		public Velnetia.Lottery.Module.User LoginDlClientUser(Velnetia.Lottery.Module.User user)
 		{
 			Velnetia.Lottery.Module.User dbUser = this.GetUserByUserName(user.UserName);
@@ -24,7 +69,7 @@ namespace Velnetia.Suit.DataAccess
 			{
 				throw this.CreateException(GJExceptionType.NameError, string.Format("{0}不存在", user.UserName));
 			}
-			if (dbUser.Password == user.Password)
+			if (UserDal.CheckPassword(user.Password, dbUser.Password))
 			{
 				if (dbUser.UserState == UserState.Lock)
 				{
@@ -98,7 +143,7 @@ namespace Velnetia.Suit.DataAccess
 			}
 
 
-			if (user.UserName.ToLower() == "admin" && admin.UserID != 1)
+			if ((user.UserName ?? "").ToLower() == "admin" && admin.UserID != 1)
 			{
 				throw this.CreateException(GJExceptionType.CommonError, "只有主管理员才能执行相应操作");
 			}
@@ -109,7 +154,7 @@ namespace Velnetia.Suit.DataAccess
 			bytes = Convert.FromBase64String(user.Password);
 			user.Password = Encoding.UTF8.GetString(bytes);
 
-			if (adminpwd != admin.Password)
+			if (!UserDal.CheckPassword(adminpwd, admin.Password))
 			{
 				throw this.CreateException(GJExceptionType.CommonError, "管理员密码不正确");
 			}
@@ -131,7 +176,7 @@ namespace Velnetia.Suit.DataAccess
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				List<DbParameter> parameterList = new List<DbParameter>();
-				parameterList.Add(dbFactory.CreateDbParameter("Password", user.Password));
+				parameterList.Add(dbFactory.CreateDbParameter("Password", UserDal.HashPassword(user.Password)));
 				parameterList.Add(dbFactory.CreateDbParameter("UserName", user.UserName));
 				this.ExecuteNonQuery("update tb_user set Password=@Password where UserName=@UserName", parameterList.ToArray());
 			}
@@ -166,7 +211,7 @@ namespace Velnetia.Suit.DataAccess
 				throw this.CreateException(GJExceptionType.CommonError, "用户名不存在," + user.UserName);
 			}
 
-			if (oldMessage.Password != oldpwd)
+			if (!UserDal.CheckPassword(oldpwd, oldMessage.Password))
 			{
 				throw this.CreateException(GJExceptionType.CommonError, "原密码不正确");
 			}
@@ -174,7 +219,7 @@ namespace Velnetia.Suit.DataAccess
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				List<DbParameter> parameterList = new List<DbParameter>();
-				parameterList.Add(dbFactory.CreateDbParameter("Password", user.Password));
+				parameterList.Add(dbFactory.CreateDbParameter("Password", UserDal.HashPassword(user.Password)));
 				parameterList.Add(dbFactory.CreateDbParameter("UserName", user.UserName));
 				this.ExecuteNonQuery("update tb_user set Password=@Password where UserName=@UserName", parameterList.ToArray());
 			}
@@ -214,7 +259,7 @@ namespace Velnetia.Suit.DataAccess
 				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("{0}已经注册过了，请重新填写", user.QQ));
 			}
 			byte[] bytes = Convert.FromBase64String(user.Password);
-			user.Password = Encoding.UTF8.GetString(bytes);
+			user.Password = UserDal.HashPassword(Encoding.UTF8.GetString(bytes));
 
 			string TableName = TableNames.Tb_User;
 			List<DbParameter> parameterList = new List<DbParameter>();
@@ -253,6 +298,7 @@ namespace Velnetia.Suit.DataAccess
 				Sequence seq = SequenceDal.GetSequence(TableName, dbFactory, 1);
 				user.UserID = seq.Value;
 				user.CreateTime = DateTime.Now;
+				user.Password = UserDal.HashPassword(user.Password);
 				try
 				{
 					string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableName);

@@ -13,26 +13,19 @@ namespace Velnetia.Suit.DataAccess
 		public Velnetia.Suit.Entity.UserSetting SingleOrDefaultSetting(int userid, string lotterytypeid, string settingKey, string settingGroup = null)
 		{
 			UserSetting result;
-			try
+			string cmdText = UserSettingDal.sql_GetUserSetting;
+			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
-				string cmdText = UserSettingDal.sql_GetUserSetting;
-				using (DbFactory dbFactory = this.CreateDbFactory(null))
+				List<DbParameter> parameterList = new List<DbParameter>();
+				if (!string.IsNullOrEmpty(settingGroup))
 				{
-					List<DbParameter> parameterList = new List<DbParameter>();
-					if (!string.IsNullOrEmpty(settingGroup))
-					{
-						cmdText += " and SettingGroup=@SettingGroup ";
-						parameterList.Add(dbFactory.CreateDbParameter("SettingGroup", settingGroup));
-					}
-					parameterList.Add(dbFactory.CreateDbParameter("UserID", userid));
-					parameterList.Add(dbFactory.CreateDbParameter("ProductCode", lotterytypeid));
-					parameterList.Add(dbFactory.CreateDbParameter("SettingKey", settingKey));
-					result = dbFactory.SingleOrDefault<UserSetting>(cmdText, parameterList.ToArray());
+					cmdText += " and SettingGroup=@SettingGroup ";
+					parameterList.Add(dbFactory.CreateDbParameter("SettingGroup", settingGroup));
 				}
-			}
-			catch
-			{
-				result = null;
+				parameterList.Add(dbFactory.CreateDbParameter("UserID", userid));
+				parameterList.Add(dbFactory.CreateDbParameter("ProductCode", lotterytypeid));
+				parameterList.Add(dbFactory.CreateDbParameter("SettingKey", settingKey));
+				result = dbFactory.SingleOrDefault<UserSetting>(cmdText, parameterList.ToArray());
 			}
 			return result;
 		}

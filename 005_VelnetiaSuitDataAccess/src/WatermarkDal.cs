@@ -20,8 +20,8 @@ namespace Velnetia.Suit.DataAccess
         /// <param name="userID"></param>
         /// <returns></returns>
         public WatermarkData loadWatermarkData(int userID) {
-            // Only rows with UserId 1 are collected; every row is still resolved, so a bad
-            // category or template id on any row throws even if that row is not kept.
+            // Rows with UserId 1 and rows of userID are collected; every row is still resolved, so a
+            // bad category or template id on any row throws even if that row is not kept.
             WatermarkData data = new WatermarkData();
 
             //1、加载水印公共信息
@@ -67,10 +67,12 @@ namespace Velnetia.Suit.DataAccess
                 }
                 item.ActivityPosition = GetIntValue(row, "activityposition");
 
-                // UserId 1 marks a system-provided template; rows of other users are read but not
-                // returned.
+                // UserId 1 marks a system-provided template; rows of userID are the user's own, and
+                // rows of other users are read but not returned.
                 if (item.UserId == 1) {
                     data.SystemTemplates.Add(item);
+                } else if (item.UserId == userID) {
+                    data.UserTemplates.Add(item);
                 }
             }
 

@@ -42,6 +42,12 @@ namespace VelnetiaSuit.Tests
             return user;
         }
 
+        private void StoredAsHash(string userName, string password)
+        {
+            Assert.NotEqual(password, users.GetUserByUserName(userName).Password);
+            Assert.Equal(userName, users.LoginDlClientUser(new User { UserName = userName, Password = password }).UserName);
+        }
+
         private static void Refused(GJExceptionType type, string message, Action action)
         {
             var ex = Assert.Throws<GJException>(action);
@@ -60,14 +66,14 @@ namespace VelnetiaSuit.Tests
         }
 
         [Fact]
-        public void Register_StoresTheUserWithADecodedPasswordAndRefusesBadInput()
+        public void Register_StoresTheUserWithAHashOfTheDecodedPasswordAndRefusesBadInput()
         {
             var user = new User { UserName = Unique("r"), Password = Base64("秘密"), Email = "a@b.cn", QQ = Unique("q") };
             User registered = users.Register(user);
             User stored = users.GetUserByUserName(user.UserName);
             Assert.Equal(registered.UserID, stored.UserID);
             Assert.True(stored.UserID > 1);
-            Assert.Equal("秘密", stored.Password);
+            StoredAsHash(user.UserName, "秘密");
             Assert.Equal(stored.UserID, new SequenceDal().GetSequence(TableNames.Tb_User, 0).Value);
 
             Func<User> valid = () => new User { UserName = Unique("r"), Password = Base64("p"), Email = "a@b.cn", QQ = Unique("q") };
@@ -88,6 +94,7 @@ namespace VelnetiaSuit.Tests
             Assert.Equal(UserState.Normal, stored.UserState);
             Assert.Equal(Grade.Grade_长老, stored.Grade);
             Assert.NotNull(stored.CreateTime);
+            StoredAsHash(user.UserName, "pw");
             Assert.Equal(UserState.Lock, users.GetUserByUserName(NewUser(UserState.Lock).UserName).UserState);
             Refused(GJExceptionType.ExistsDimError, "用户名已经存在", () => users.InsertUser(0, new User { UserName = user.UserName }));
         }
@@ -130,7 +137,7 @@ namespace VelnetiaSuit.Tests
             Refused(GJExceptionType.CommonError, "原密码不可为空", () => users.ChangePwd(new User { UserName = user.UserName, Password = Base64("new") }, ""));
             Refused(GJExceptionType.CommonError, "用户名不存在", () => users.ChangePwd(new User { UserName = "none", Password = Base64("new") }, Base64("pw")));
             users.ChangePwd(new User { UserName = user.UserName, Password = Base64("new") }, Base64("pw"));
-            Assert.Equal("new", users.GetUserByUserName(user.UserName).Password);
+            StoredAsHash(user.UserName, "new");
         }
 
         [Fact]
@@ -152,8 +159,8 @@ namespace VelnetiaSuit.Tests
             Refused(GJExceptionType.CommonError, "密码不可为空", () => users.ResetPasswordByAdmin(new User { UserName = target.UserName, Password = "" }, Base64("pw"), admin.UserName));
             Refused(GJExceptionType.CommonError, "用户名不存在", () => users.ResetPasswordByAdmin(reset("none"), Base64("pw"), admin.UserName));
             users.ResetPasswordByAdmin(reset(target.UserName), Base64("pw"), admin.UserName);
-            Assert.Equal("reset", users.GetUserByUserName(target.UserName).Password);
-            Assert.Equal("pw", users.GetUserByUserName(plain.UserName).Password);
+            StoredAsHash(target.UserName, "reset");
+            StoredAsHash(plain.UserName, "pw");
         }
 
         [Fact]

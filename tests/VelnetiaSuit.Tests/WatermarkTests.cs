@@ -47,7 +47,7 @@ namespace VelnetiaSuit.Tests
         }
 
         [Fact]
-        public void LoadWatermarkData_ReturnsTheRefsOfUserOneWithTheirTemplates()
+        public void LoadWatermarkData_ReturnsTheSystemRefsAndTheUsersOwnWithTheirTemplates()
         {
             FillTemplates();
             Fill("tb_WatermarkRef", RefColumns, Refs);
@@ -67,6 +67,10 @@ namespace VelnetiaSuit.Tests
             Assert.Empty(second.Template.Items);
             Assert.Null(second.ActivityImgItem);
             Assert.Equal("later", second.ActivityTextItem.Content);
+
+            WatermarkData own = new WatermarkDal().loadWatermarkData(2);
+            Assert.Equal(new[] { 1, 3 }, own.SystemTemplates.Select(r => r.RefID).ToArray());
+            Assert.Equal("other", own.UserTemplates.Single().Name);
         }
 
         [Fact]
