@@ -65,7 +65,8 @@ namespace Velnetia.Suit.UICommon
             }
             else
             {
-                var msgbox = new MessageBoxEx(text, title, boxButton, messageBoxIcon, buttonText, closeResult);
+                // Disposed when Message returns; ShowDialog has already given the answer by then.
+                using var msgbox = new MessageBoxEx(text, title, boxButton, messageBoxIcon, buttonText, closeResult);
                 msgbox.Icon = Icon;
                 // Centred on the screen when there is no owner; with an owner the explicit
                 // Location below places it.
