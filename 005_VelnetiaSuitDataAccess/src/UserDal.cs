@@ -290,6 +290,7 @@ namespace Velnetia.Suit.DataAccess
 			{
 				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("用户名已经存在{0}", user.UserName));
 			}
+			user.Password = UserDal.HashPassword(user.Password);
 			string TableName = TableNames.Tb_User;
 			List<DbParameter> parameterList = new List<DbParameter>();
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
@@ -298,7 +299,6 @@ namespace Velnetia.Suit.DataAccess
 				Sequence seq = SequenceDal.GetSequence(TableName, dbFactory, 1);
 				user.UserID = seq.Value;
 				user.CreateTime = DateTime.Now;
-				user.Password = UserDal.HashPassword(user.Password);
 				try
 				{
 					string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableName);
