@@ -25,7 +25,7 @@ namespace Velnetia.Suit.Utilities.Helpers
                 {
                     // Items that are not T, including null, are silently dropped. The result is
                     // still an untyped ArrayList.
-                    list.Add((T)item);
+                    list.Add(item);
                 }
             }
             return list;
@@ -36,10 +36,9 @@ namespace Velnetia.Suit.Utilities.Helpers
         /// </summary>
         public static T SingleOrDefault<T>(Delegate coditionFunc, params object[] args)
         {
-            object coditionObj = coditionFunc.DynamicInvoke(args);
             // If the delegate returns null and T is a value type, this cast throws
             // NullReferenceException.
-            return (T)coditionObj;
+            return (T)coditionFunc.DynamicInvoke(args);
         }
 
         /// <summary>

@@ -44,8 +44,7 @@ namespace Velnetia.Suit.Utilities.Helpers
 				{
 					// The file holds only the DES-encrypted OuterXml text, so it must be read back
 					// through LoadXmlElementFromCacheString.
-					string saveData = DESProvider.Encrypt(xmlElement.OuterXml);
-					sw.Write(saveData);					
+					sw.Write(DESProvider.Encrypt(xmlElement.OuterXml));
 				}
 				return true;
 			}
@@ -66,8 +65,7 @@ namespace Velnetia.Suit.Utilities.Helpers
 		{
 			// This produces the same encrypted text that SaveXmlElementFileToCache writes, for
 			// callers that store it elsewhere.
-			string saveData = DESProvider.Encrypt(xmlElement.OuterXml);
-			return saveData;
+			return DESProvider.Encrypt(xmlElement.OuterXml);
 		}
 
 		/// <summary>
