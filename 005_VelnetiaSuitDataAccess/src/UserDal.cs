@@ -83,50 +83,42 @@ namespace Velnetia.Suit.DataAccess
 		public virtual Velnetia.Lottery.Module.User GetUserByUserName(string userName)
 		{
 			string sql = UserDal.sql_GetUserByUserName;
-			Velnetia.Lottery.Module.User result;
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				List<DbParameter> parameterList = new List<DbParameter>();
 				parameterList.Add(dbFactory.CreateDbParameter("UserName", userName));
-				result = dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
+				return dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
 			}
-			return result;
 		}
 		public virtual Velnetia.Lottery.Module.User GetUserByEmail(string email)
 		{
 			string sql = "select * from tb_user where Email=@Email";
-			Velnetia.Lottery.Module.User result;
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				List<DbParameter> parameterList = new List<DbParameter>();
 				parameterList.Add(dbFactory.CreateDbParameter("Email", email));
-				result = dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
+				return dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
 			}
-			return result;
 		}
 		public virtual Velnetia.Lottery.Module.User GetUserByQQ(string qq)
 		{
 			string sql = "select * from tb_user where QQ=@QQ";
-			Velnetia.Lottery.Module.User result;
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				List<DbParameter> parameterList = new List<DbParameter>();
 				parameterList.Add(dbFactory.CreateDbParameter("QQ", qq));
-				result = dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
+				return dbFactory.SingleOrDefault<Velnetia.Lottery.Module.User>(sql, parameterList.ToArray());
 			}
-			return result;
 		}
 
 	    public int UpdateUser(Velnetia.Lottery.Module.User user)
 	    {
-            string TableName = TableNames.Tb_User;
             List<DbParameter> parameterList = new List<DbParameter>();
             using (DbFactory dbFactory = this.CreateDbFactory(null))
             {
                 SqlJoin sqlJoin = new SqlJoin(dbFactory);
-                string sql = sqlJoin.CreateUpdateSql(user, parameterList, UserDal.sql_UpdateFields, TableName, "UserID");
-                int result = dbFactory.ExecuteNonQuery(sql, parameterList.ToArray());
-                return result;
+                string sql = sqlJoin.CreateUpdateSql(user, parameterList, UserDal.sql_UpdateFields, TableNames.Tb_User, "UserID");
+                return dbFactory.ExecuteNonQuery(sql, parameterList.ToArray());
             }
 	    }
 		public void ResetPasswordByAdmin(Velnetia.Lottery.Module.User user, string adminpwd, string adminname)
@@ -261,16 +253,15 @@ namespace Velnetia.Suit.DataAccess
 			byte[] bytes = Convert.FromBase64String(user.Password);
 			user.Password = UserDal.HashPassword(Encoding.UTF8.GetString(bytes));
 
-			string TableName = TableNames.Tb_User;
 			List<DbParameter> parameterList = new List<DbParameter>();
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				SqlJoin sqlJoin = new SqlJoin(dbFactory);
-				Sequence seq = SequenceDal.GetSequence(TableName, dbFactory, 1);
+				Sequence seq = SequenceDal.GetSequence(TableNames.Tb_User, dbFactory, 1);
 				user.UserID = seq.Value;
 				user.CreateTime = DateTime.Now;
 				user.RegisterTime = DateTime.Now;
-				string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableName);
+				string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableNames.Tb_User);
 				if (dbFactory.ExecuteNonQuery(sql, parameterList.ToArray()) == 1)
 				{
 					return user;
@@ -291,17 +282,16 @@ namespace Velnetia.Suit.DataAccess
 				throw this.CreateException(GJExceptionType.ExistsDimError, string.Format("用户名已经存在{0}", user.UserName));
 			}
 			user.Password = UserDal.HashPassword(user.Password);
-			string TableName = TableNames.Tb_User;
 			List<DbParameter> parameterList = new List<DbParameter>();
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
 				SqlJoin sqlJoin = new SqlJoin(dbFactory);
-				Sequence seq = SequenceDal.GetSequence(TableName, dbFactory, 1);
+				Sequence seq = SequenceDal.GetSequence(TableNames.Tb_User, dbFactory, 1);
 				user.UserID = seq.Value;
 				user.CreateTime = DateTime.Now;
 				try
 				{
-					string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableName);
+					string sql = sqlJoin.CreateInsertSql(user, parameterList, UserDal.sql_InsertFields, TableNames.Tb_User);
 					if (dbFactory.ExecuteNonQuery(sql, parameterList.ToArray()) == 1)
 					{
 						return user.UserID;

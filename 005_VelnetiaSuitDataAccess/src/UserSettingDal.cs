@@ -8,11 +8,10 @@ namespace Velnetia.Suit.DataAccess
 	public class UserSettingDal : DataAccessBase
 	{
 		private const string sql_GetUserSetting = "select * from tb_Setting where UserID=@UserID and SettingKey=@SettingKey and ProductCode=@ProductCode";
-		private const string sql_InsetFilds = "SettingID,UserID,SettingGroup,SettingKey,SettingValue,ProductCode,CreateTime,Remark";
-		private const string sql_UpdateFilds = "UserID,SettingGroup,SettingKey,SettingValue,ProductCode,UpdateTime,Remark";
+		private const string sql_InsertFields = "SettingID,UserID,SettingGroup,SettingKey,SettingValue,ProductCode,CreateTime,Remark";
+		private const string sql_UpdateFields = "UserID,SettingGroup,SettingKey,SettingValue,ProductCode,UpdateTime,Remark";
 		public Velnetia.Suit.Entity.UserSetting SingleOrDefaultSetting(int userid, string lotterytypeid, string settingKey, string settingGroup = null)
 		{
-			UserSetting result;
 			string cmdText = UserSettingDal.sql_GetUserSetting;
 			using (DbFactory dbFactory = this.CreateDbFactory(null))
 			{
@@ -25,9 +24,8 @@ namespace Velnetia.Suit.DataAccess
 				parameterList.Add(dbFactory.CreateDbParameter("UserID", userid));
 				parameterList.Add(dbFactory.CreateDbParameter("ProductCode", lotterytypeid));
 				parameterList.Add(dbFactory.CreateDbParameter("SettingKey", settingKey));
-				result = dbFactory.SingleOrDefault<UserSetting>(cmdText, parameterList.ToArray());
+				return dbFactory.SingleOrDefault<UserSetting>(cmdText, parameterList.ToArray());
 			}
-			return result;
 		}
 		public int InsertOrUpdate(int userid, string lotterytypeid, string settingKey, string settingValue, string settingGroup)
 		{
@@ -41,12 +39,12 @@ namespace Velnetia.Suit.DataAccess
 				if (userSetting != null)
 				{
 					userSetting.SettingValue = settingValue;
-					userSetting.UpdateTime = new DateTime?(DateTime.Now);
+					userSetting.UpdateTime = DateTime.Now;
 					userSetting.SettingGroup = settingGroup;
 					userSetting.SettingKey = settingKey;
 					userSetting.ProductCode = lotterytypeid;
 					userSetting.UserID = userid;
-					sql = sqlJoin.CreateUpdateSql(userSetting, parameterList, "UserID,SettingGroup,SettingKey,SettingValue,ProductCode,UpdateTime,Remark", TableNames.Tb_Setting, "SettingID");
+					sql = sqlJoin.CreateUpdateSql(userSetting, parameterList, UserSettingDal.sql_UpdateFields, TableNames.Tb_Setting, "SettingID");
 				}
 				else
 				{
@@ -56,10 +54,10 @@ namespace Velnetia.Suit.DataAccess
 					userSetting.SettingKey = settingKey;
 					userSetting.ProductCode = lotterytypeid;
 					userSetting.UserID = userid;
-					userSetting.CreateTime = new DateTime?(DateTime.Now);
+					userSetting.CreateTime = DateTime.Now;
 					Sequence seq = SequenceDal.GetSequence(TableNames.Tb_Setting, dbFactory, 1);
 					userSetting.SettingID = seq.Value;
-					sql = sqlJoin.CreateInsertSql(userSetting, parameterList, "SettingID,UserID,SettingGroup,SettingKey,SettingValue,ProductCode,CreateTime,Remark", TableNames.Tb_Setting);
+					sql = sqlJoin.CreateInsertSql(userSetting, parameterList, UserSettingDal.sql_InsertFields, TableNames.Tb_Setting);
 				}
 				int r = dbFactory.ExecuteNonQuery(sql, parameterList.ToArray());
 				if (r > 0)
