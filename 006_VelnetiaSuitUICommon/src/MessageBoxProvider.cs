@@ -52,8 +52,7 @@ namespace Velnetia.Suit.UICommon
                 {
                     // Invoke blocks until the UI thread has shown and closed the dialog, so the
                     // caller still gets the user's answer.
-                    var result = (DialogResult)owner.Invoke(DelInstance, owner, text, title, boxButton, messageBoxIcon, buttonText, closeResult);
-                    return result;
+                    return (DialogResult)owner.Invoke(DelInstance, owner, text, title, boxButton, messageBoxIcon, buttonText, closeResult);
                 }
                 catch
                 {

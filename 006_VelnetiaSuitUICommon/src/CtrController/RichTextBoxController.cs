@@ -13,11 +13,11 @@ namespace Velnetia.Suit.UICommon.CtrController
         /// <returns></returns>
         public override IGJControl CreateControl()
         {
-            var _bar = new RichTextBoxEx();
+            var _richTextBox = new RichTextBoxEx();
             // Stores the new rich-text box as the controller's current control; calling again
             // replaces the stored instance.
-            control = _bar;
-            return _bar;
+            control = _richTextBox;
+            return _richTextBox;
         }
     }
 }

@@ -8,7 +8,6 @@ namespace Velnetia.Suit.UICommon.Upgrade
 {
 	public class SerializationHelper
 	{
-		// Methods
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Serialize<T>(T t, string filePath)
 		{
@@ -27,15 +26,15 @@ namespace Velnetia.Suit.UICommon.Upgrade
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static T DeSerialize<T>(string filePath)
 		{
-			T local = default(T);
+			T result = default(T);
 			// Reading uses typeof(T), so the file must match T's XML shape.
 			XmlSerializer serializer = new XmlSerializer(typeof(T));
 			using (Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
-				local = (T)serializer.Deserialize(stream);
+				result = (T)serializer.Deserialize(stream);
 				stream.Close();
 			}
-			return local;
+			return result;
 		}
 	}
 }
