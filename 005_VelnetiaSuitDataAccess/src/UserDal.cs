@@ -20,6 +20,10 @@ namespace Velnetia.Suit.DataAccess
 
 		private const int PasswordIterations = 100000;
 
+		private const int SaltBytes = 16;
+
+		private const int HashBytes = 32;
+
 		/// <summary>
 		/// 密码只存PBKDF2散列：16字节随机盐加32字节散列的Base64，null仍为null
 		/// </summary>
@@ -29,11 +33,11 @@ namespace Velnetia.Suit.DataAccess
 			{
 				return null;
 			}
-			using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, 16, UserDal.PasswordIterations, HashAlgorithmName.SHA256))
+			using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, UserDal.SaltBytes, UserDal.PasswordIterations, HashAlgorithmName.SHA256))
 			{
-				byte[] stored = new byte[48];
-				Buffer.BlockCopy(pbkdf2.Salt, 0, stored, 0, 16);
-				Buffer.BlockCopy(pbkdf2.GetBytes(32), 0, stored, 16, 32);
+				byte[] stored = new byte[UserDal.SaltBytes + UserDal.HashBytes];
+				Buffer.BlockCopy(pbkdf2.Salt, 0, stored, 0, UserDal.SaltBytes);
+				Buffer.BlockCopy(pbkdf2.GetBytes(UserDal.HashBytes), 0, stored, UserDal.SaltBytes, UserDal.HashBytes);
 				return Convert.ToBase64String(stored);
 			}
 		}
@@ -43,20 +47,20 @@ namespace Velnetia.Suit.DataAccess
 		/// </summary>
 		private static bool CheckPassword(string password, string storedHash)
 		{
-			if (password == null || storedHash == null || storedHash.Length != 64)
+			if (password == null || storedHash == null || storedHash.Length != (UserDal.SaltBytes + UserDal.HashBytes) / 3 * 4)
 			{
 				return false;
 			}
 			byte[] stored = Convert.FromBase64String(storedHash);
-			byte[] salt = new byte[16];
-			Buffer.BlockCopy(stored, 0, salt, 0, 16);
+			byte[] salt = new byte[UserDal.SaltBytes];
+			Buffer.BlockCopy(stored, 0, salt, 0, UserDal.SaltBytes);
 			using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt, UserDal.PasswordIterations, HashAlgorithmName.SHA256))
 			{
-				byte[] hash = pbkdf2.GetBytes(32);
+				byte[] hash = pbkdf2.GetBytes(UserDal.HashBytes);
 				int diff = 0;
-				for (int i = 0; i < 32; i++)
+				for (int i = 0; i < UserDal.HashBytes; i++)
 				{
-					diff |= hash[i] ^ stored[16 + i];
+					diff |= hash[i] ^ stored[UserDal.SaltBytes + i];
 				}
 				return diff == 0;
 			}
